@@ -10,8 +10,7 @@ public static class Example
 
   public static void Main()
   {
-    Application.levels["main"] = Build;
-    PlayerLoop.Load("main");
+    Build();
     PlayerLoop.Frame();
     Transform background = Find("background").transform;
     Camera view = Find("viewport camera").GetComponent<Camera>();
@@ -22,8 +21,10 @@ public static class Example
       Console.WriteLine(Command(line));
   }
 
+  // Builds scene "main" and registers it for Application.LoadLevel.
   public static void Build()
   {
+    Application.levels["main"] = Build;
     Screen.width = 480;
     Screen.height = 800;
     Make("camera", "MainCamera", 0, 0).AddComponent<Camera>();

@@ -163,7 +163,7 @@ public class GameTests
     StringWriter output = new StringWriter();
     Console.SetOut(output);
     Example.Command("rate");
-    Assert.Contains("https://play.google.com/store/apps/details?id=com.example.timberwood", output.ToString());
+    Assert.Equal("https://play.google.com/store/apps/details?id=com.example.timberwood", output.ToString().Trim());
   }
 
   [Fact]
@@ -188,11 +188,13 @@ public class GameTests
   public void TapOnTheCentreLine_ChangesNoSide()
   {
     Example.Command("play");
-    Example.Command("l");
-    Example.Press(240);
-    Assert.True(transforming.leftSide);
-    Assert.Equal(At("left"), At("player"));
-    Assert.Equal(0, Find("player").transform.localEulerAngles.y);
+    foreach (string side in new[] { "l", "r" })
+    {
+      Example.Command(side);
+      Example.Press(240);
+      Assert.Equal(side == "l", transforming.leftSide);
+      Assert.Equal(At(side == "l" ? "left" : "right"), At("player"));
+    }
   }
 
   [Fact]

@@ -30,10 +30,9 @@ namespace UnityEngine
 
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
     {
-      Object copy = Instantiate(original);
-      Transform t = (copy as GameObject ?? ((Component)copy).gameObject).transform;
-      t.position = position;
-      t.rotation = rotation;
+      GameObject copy = (GameObject)Instantiate(original);
+      copy.transform.position = position;
+      copy.transform.rotation = rotation;
       return copy;
     }
 

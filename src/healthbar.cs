@@ -43,12 +43,12 @@ public class healthbar : MonoBehaviour
 		{
 			// Clearing this stops the bar from advancing again while game over stays set.
 			controls.once = false;   //used for deciding wether player will play
-			if(PlayerPrefs.GetInt("highscore") < transforming.temp) //update highscore if needed
+			if(PlayerPrefs.GetInt("highscore") < transforming.currentScore) //update highscore if needed
 			{
-				PlayerPrefs.SetInt("highscore",transforming.temp);
+				PlayerPrefs.SetInt("highscore",transforming.currentScore);
 			}
 			Debug.Log("" + gameOverScore.text);
-			gameOverScore.text = "" + transforming.temp;
+			gameOverScore.text = "" + transforming.currentScore;
 			highScore.text = "" + PlayerPrefs.GetInt("highscore");
 		}
 		if(controls.once && controls.startingTrigger)

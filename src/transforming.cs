@@ -59,7 +59,7 @@ public class transforming : MonoBehaviour
 	public UILabel gameOverScore; //game over score board
 	public UILabel highScore; //high Score
 
-	public static int temp; //temporary score
+	public static int currentScore; //current score
 
 	public Sprite[] chopping; //frame of chopping
 	public AudioClip chop; //chopping audio
@@ -112,16 +112,16 @@ public class transforming : MonoBehaviour
 				player.GetComponent<SpriteRenderer>().sprite = chopping[1]; //set chopping image for the player
 				
 				// The score label is parsed back, so it must always hold a plain integer.
-				temp = int.Parse(score.text); 
+				currentScore = int.Parse(score.text); 
 				healthbar.barDisplay -=0.04f;  //set bar
 				// The rate check uses the score before this tap, so it rises on taps made at 3, 6,
 				// 9 and so on, never at 0.
-				if(temp !=0 && temp % 3 == 0)
+				if(currentScore !=0 && currentScore % 3 == 0)
 				{
 						healthbar.offset +=0.03f;
 				}
 				// The score is incremented and written to the label in one step.
-				score.text = "" + (temp = temp +1);//increase the current score
+				score.text = "" + (currentScore = currentScore +1);//increase the current score
 
 				GameObject tempObject = InstantiateTreeTrunk(spawnerPosition.transform.position, Quaternion.identity); // allocate new log from the pool
 				StartCoroutine(waitingOne());//reset the player image
@@ -135,11 +135,11 @@ public class transforming : MonoBehaviour
 			score.gameObject.SetActive(false);
 			// Runs every frame while not started, saving the best score and refreshing the game
 			// over labels.
-			if(PlayerPrefs.GetInt("highscore") < temp)
+			if(PlayerPrefs.GetInt("highscore") < currentScore)
 			{
-				PlayerPrefs.SetInt("highscore",temp);
+				PlayerPrefs.SetInt("highscore",currentScore);
 			}
-			gameOverScore.text = "" + temp;
+			gameOverScore.text = "" + currentScore;
 			highScore.text = "" + PlayerPrefs.GetInt("highscore");
 		}
 

@@ -15,7 +15,7 @@ public class GameTests
     controls.startingTrigger = controls.gameover = controls.reloaded = controls.once = false;
     healthbar.gameover = healthbar.timeOut = transforming.leftSide = false;
     healthbar.offset = 0.4f;
-    transforming.temp = 0;
+    transforming.currentScore = 0;
     Time.timeScale = 1;
     Application.hasQuit = false;
     PlayerPrefs.SetInt("highscore", 0);
@@ -178,7 +178,7 @@ public class GameTests
   {
     Example.Command("l");
     Assert.True(Find("menu").active);
-    Assert.Equal(0, transforming.temp);
+    Assert.Equal(0, transforming.currentScore);
     Assert.Null(Find("game").GetComponent<AudioSource>().played);
     Assert.DoesNotContain(Logs(), d => d.gameObject.active);
     Assert.Empty(GUI.drawn);

@@ -153,11 +153,11 @@ public class downwarding : MonoBehaviour
     transform.position = Vector2.Lerp(transform.position, GameObject.FindWithTag("trans" + state).transform.position, 80*Time.deltaTime);
   }
 
-  public void destruct(GameObject col, ParticleSystem DE)
+  public void destruct(GameObject target, ParticleSystem effect)
   {
-    ParticleSystem ps = Instantiate(DE) as ParticleSystem;
-    ps.transform.position = new Vector3(col.transform.position.x, col.transform.position.y, -2f);
-    col.SetActive(false);
+    ParticleSystem ps = Instantiate(effect) as ParticleSystem;
+    ps.transform.position = new Vector3(target.transform.position.x, target.transform.position.y, -2f);
+    target.SetActive(false);
     ps.loop = false;
     ps.Play();
     Destroy(ps.gameObject, ps.duration);

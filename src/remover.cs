@@ -14,9 +14,9 @@ public class remover : MonoBehaviour {
 	{
 		// Alpha is reset to opaque before the object is disabled, so a pooled log starts visible
 		// when reused.
-		Color col1 = col.renderer.material.color;
-		col1.a = 1.0f;
-		col.gameObject.renderer.material.color = col1;
+		Color color = col.renderer.material.color;
+		color.a = 1.0f;
+		col.gameObject.renderer.material.color = color;
 		col.gameObject.SetActive(false);
 	}
 }

@@ -21,7 +21,7 @@ public class scaling : MonoBehaviour
 
 	void SetScale()		// Setting the game object according to resolution's ratio
 	{
-		widthHeightRatio = (float)Screen.width/(float)Screen.height;		// Ratio is the ratio of width and the height of the device
+		widthHeightRatio = (float)Screen.width/Screen.height;		// Ratio is the ratio of width and the height of the device
 		// Only x is multiplied by the aspect ratio; at 16:9 the default 0.1 becomes about 0.178
 		// while y stays 0.1.
 		myTrans.localScale = new Vector3 (scaleOnRatio1.x * widthHeightRatio, scaleOnRatio1.y, 1f);

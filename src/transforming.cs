@@ -73,9 +73,9 @@ public class transforming : MonoBehaviour
 		{
 			for(int j =0;j<3;j++)
 			{
-				GameObject tempVar = Instantiate(treeTrunk[i], transform.position, Quaternion.identity)as GameObject;
-				treeTrunkPool.Add(tempVar);
-				tempVar.SetActive(false);
+				GameObject trunk = Instantiate(treeTrunk[i], transform.position, Quaternion.identity)as GameObject;
+				treeTrunkPool.Add(trunk);
+				trunk.SetActive(false);
 			}
 		}
 	}
@@ -123,7 +123,7 @@ public class transforming : MonoBehaviour
 				// The score is incremented and written to the label in one step.
 				score.text = "" + (currentScore = currentScore +1);//increase the current score
 
-				GameObject tempObject = InstantiateTreeTrunk(spawnerPosition.transform.position, Quaternion.identity); // allocate new log from the pool
+				InstantiateTreeTrunk(spawnerPosition.transform.position, Quaternion.identity); // allocate new log from the pool
 				StartCoroutine(waitingOne());//reset the player image
 
 			}

@@ -49,7 +49,7 @@ public class downwarding : MonoBehaviour
           state--;
           // Moves toward the object tagged "trans" plus the new state, e.g. "trans4" when state is
           // 4.
-          StartCoroutine("waiting");
+          StartCoroutine("moveDown");
         }
         else
         {
@@ -61,7 +61,7 @@ public class downwarding : MonoBehaviour
               throwdirection = "left";
             else
               throwdirection = "right";
-            transforming.considerableObject = gameObject;
+            transforming.choppedLog = gameObject;
             once = false;
             throwable = true;
           }
@@ -128,10 +128,10 @@ public class downwarding : MonoBehaviour
       renderer.material.color = changeAlpha(renderer.material.color, 0f);
     }
 
-    StartCoroutine(waitingGame());
+    StartCoroutine(showGameOver());
   }
 
-  IEnumerator waitingGame()
+  IEnumerator showGameOver()
   {
     // The game-over panel appears 0.1 s after the explosion starts.
     yield return new WaitForSeconds(0.1f);
@@ -147,7 +147,7 @@ public class downwarding : MonoBehaviour
   }
 
   // Moving calculation towards new position
-  IEnumerator waiting()
+  IEnumerator moveDown()
   {
     yield return new WaitForSeconds(0.1f);
     transform.position = Vector2.Lerp(transform.position, GameObject.FindWithTag("trans" + state).transform.position, 80*Time.deltaTime);

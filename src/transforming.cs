@@ -53,7 +53,7 @@ public class transforming : MonoBehaviour
 	public Animator anim; //player fights animation
 	public GameObject tapoff; //used for skipping first tap of the game
 
-	public static GameObject considerableObject; //tap off left side or right side
+	public static GameObject choppedLog; //log chopped at the bottom
 
 	UILabel score; //current game score
 	public UILabel gameOverScore; //game over score board
@@ -124,7 +124,7 @@ public class transforming : MonoBehaviour
 				score.text = "" + (currentScore = currentScore +1);//increase the current score
 
 				InstantiateTreeTrunk(spawnerPosition.transform.position, Quaternion.identity); // allocate new log from the pool
-				StartCoroutine(waitingOne());//reset the player image
+				StartCoroutine(resetSprite());//reset the player image
 
 			}
 			if(Input.GetMouseButtonUp(0))
@@ -146,7 +146,7 @@ public class transforming : MonoBehaviour
 	}
 
 	//boiler plate code for watting for few seconds
-	IEnumerator waitingOne()
+	IEnumerator resetSprite()
 	{
 		yield return new WaitForSeconds(0.1f);
 		player.GetComponent<SpriteRenderer>().sprite = chopping[0];
